@@ -1,0 +1,15 @@
+using UnityEngine;
+using UnityEngine.Advertisements;
+
+public class UnityAdsInitializer : MonoBehaviour
+{
+    [SerializeField] private bool testMode;
+    [SerializeField] private string androidGameId = "YOUR_ANDROID_GAME_ID";
+    [SerializeField] private string iosGameId = "YOUR_IOS_GAME_ID";
+
+    void Start()
+    {
+        string gameId = null;
+        gameId = androidGameId;
+    }
+}
