@@ -11,5 +11,6 @@ public class UnityAdsInitializer : MonoBehaviour
     {
         string gameId = null;
         gameId = androidGameId;
+        Advertisement.Initialize(gameId, testMode);
     }
 }
