@@ -166,7 +166,7 @@ public static class Example
         }
     }
 
-    // One line read from the scene: time, hole, strokes, total(s), scorecard, active panels, camera, ball(s)
+    // One line read from the scene: time, pars, hole, strokes, total(s), scorecard, active panels, camera, saved values, ball(s)
     public static string Status(MonoBehaviour game)
     {
         SinglePlayer single = game as SinglePlayer;
@@ -184,7 +184,8 @@ public static class Example
         Camera menuCam = single != null ? single.menuCam : two.menuCam;
         string camera = menuCam.gameObject.activeSelf ? "menu" : cameras.Where(c => c.gameObject.activeSelf).Select(c => c.gameObject.name).FirstOrDefault();
         GameObject[] balls = single != null ? new[] { single.ball } : two.players;
-        return string.Format(CultureInfo.InvariantCulture, "t={0:F2} {1} panels {2} camera {3} {4}", Time.time, scores, panels, camera,
+        string saved = string.Join(" ", PlayerPrefs.prefs.Select(p => p.Key + "=" + p.Value));
+        return string.Format(CultureInfo.InvariantCulture, "t={0:F2} {1} panels {2} camera {3} saved {4} {5}", Time.time, scores, panels, camera, saved,
             string.Join(" ", balls.Select(b => string.Format(CultureInfo.InvariantCulture, "{0} {1} heading {2:F0} colour {3}/{4}/{5}",
                 b.name, b.transform.position, b.transform.eulerAngles.y, b.GetComponent<Renderer>().material.color.r, b.GetComponent<Renderer>().material.color.g, b.GetComponent<Renderer>().material.color.b))));
     }
