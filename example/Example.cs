@@ -110,7 +110,7 @@ public static class Example
             for (int i = 0; i < parts.Length; i++)
             {
                 object part = Part(element == typeof(GameObject) ? typeof(Text) : element, name + " " + (i + 1));
-                parts.SetValue(part is Text && element == typeof(GameObject) ? ((Text)part).gameObject : part, i);
+                parts.SetValue(element == typeof(GameObject) ? ((Text)part).gameObject : part, i);
             }
             return parts;
         }
@@ -186,8 +186,14 @@ public static class Example
         GameObject[] balls = single != null ? new[] { single.ball } : two.players;
         string saved = string.Join(" ", PlayerPrefs.prefs.Select(p => p.Key + "=" + p.Value));
         return string.Format(CultureInfo.InvariantCulture, "t={0:F2} {1} panels {2} camera {3} saved {4} {5}", Time.time, scores, panels, camera, saved,
-            string.Join(" ", balls.Select(b => string.Format(CultureInfo.InvariantCulture, "{0} {1} heading {2:F0} colour {3}/{4}/{5}",
-                b.name, b.transform.position, b.transform.eulerAngles.y, b.GetComponent<Renderer>().material.color.r, b.GetComponent<Renderer>().material.color.g, b.GetComponent<Renderer>().material.color.b))));
+            string.Join(" ", balls.Select(Ball)));
+    }
+
+    private static string Ball(GameObject ball)
+    {
+        Color colour = ball.GetComponent<Renderer>().material.color;
+        return string.Format(CultureInfo.InvariantCulture, "{0} {1} heading {2:F0} colour {3}/{4}/{5}",
+            ball.name, ball.transform.position, ball.transform.eulerAngles.y, colour.r, colour.g, colour.b);
     }
 
     private static string Card(GameObject[] texts)
