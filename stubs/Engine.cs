@@ -163,6 +163,7 @@ namespace UnityEngine
             Social.reported.Clear();
             Social.localUser.authenticated = false;
             Advertisement.initialized = false;
+            Application.platform = RuntimePlatform.Android;
         }
     }
 }

@@ -289,8 +289,16 @@ namespace UnityEngine
         }
     }
 
+    public enum RuntimePlatform
+    {
+        Android,
+        IPhonePlayer
+    }
+
     public static class Application
     {
+        public static RuntimePlatform platform = RuntimePlatform.Android;
+
         public static void OpenURL(string url)
         {
             Console.WriteLine("[url] " + url);

@@ -318,6 +318,9 @@ public class GameTests
         Single();
         Assert.True(Advertisement.IsReady());
         Assert.True(Menu.menu.signedIn);
+
+        Single(beforeStart: () => Application.platform = RuntimePlatform.IPhonePlayer);
+        Assert.Equal(1, Printed("[ads] initialized YOUR_IOS_GAME_ID"));
     }
 
     [Fact]
@@ -382,6 +385,7 @@ public class GameTests
 
         Press("hitBall 50", "wait 8", "hitBall 170", "wait 8", "hitBall 170", "wait 8");
         Assert.True(two.scorecard.activeSelf);
+        Assert.False(two.mainPanel.activeSelf);
         Press("wait 3");
         Assert.Equal("3", two.holeText.text);
         Assert.Equal(1, two.currentPlayer);

@@ -231,6 +231,7 @@ public class TwoPlayer : MonoBehaviour
             currentPlayer = startingPlayer;
 
             StartCoroutine(NextHole(3));
+            return;
         }
         else if (players[1].GetComponent<ballAttributes>().isFinishedHole && !players[0].GetComponent<ballAttributes>().isFinishedHole)
         {

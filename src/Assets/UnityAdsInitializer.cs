@@ -10,7 +10,7 @@ public class UnityAdsInitializer : MonoBehaviour
     void Start()
     {
         string gameId = null;
-        gameId = androidGameId;
+        gameId = Application.platform == RuntimePlatform.IPhonePlayer ? iosGameId : androidGameId;
         Advertisement.Initialize(gameId, testMode);
     }
 }
