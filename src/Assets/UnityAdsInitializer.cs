@@ -9,8 +9,7 @@ public class UnityAdsInitializer : MonoBehaviour
 
     void Start()
     {
-        string gameId = null;
-        gameId = Application.platform == RuntimePlatform.IPhonePlayer ? iosGameId : androidGameId;
+        string gameId = Application.platform == RuntimePlatform.IPhonePlayer ? iosGameId : androidGameId;
         Advertisement.Initialize(gameId, testMode);
     }
 }
