@@ -67,7 +67,6 @@ namespace UnityEngine
         public List<Component> components = new List<Component>();
 
         public bool activeSelf { get; private set; } = true;
-        public GameObject gameObject { get { return this; } }
 
         public GameObject(string name)
         {

@@ -129,7 +129,7 @@ public class TwoPlayer : MonoBehaviour
             CheckSpeed();
         }
 
-        ballPos.transform.position = currentPlayerGo.gameObject.transform.position;
+        ballPos.transform.position = currentPlayerGo.transform.position;
         if (rotateInt != 0)
         {
             if (aimSpeedMultiplier <= 3.5f)
@@ -185,8 +185,8 @@ public class TwoPlayer : MonoBehaviour
     public void updateScore()
     {
         scoreText.text = currentPlayerGo.GetComponent<ballAttributes>().holeScore.ToString();
-        scoretexts1[currentHole].gameObject.GetComponent<Text>().text = players[0].GetComponent<ballAttributes>().holeScore.ToString();
-        scoretexts2[currentHole].gameObject.GetComponent<Text>().text = players[1].GetComponent<ballAttributes>().holeScore.ToString();
+        scoretexts1[currentHole].GetComponent<Text>().text = players[0].GetComponent<ballAttributes>().holeScore.ToString();
+        scoretexts2[currentHole].GetComponent<Text>().text = players[1].GetComponent<ballAttributes>().holeScore.ToString();
         totalScoreText1.text = players[0].GetComponent<ballAttributes>().totalScore.ToString();
         totalScoreText2.text = players[1].GetComponent<ballAttributes>().totalScore.ToString();
         holeText.text = (currentHole + 1).ToString();
@@ -325,7 +325,7 @@ public class TwoPlayer : MonoBehaviour
     public void hitBall(float power)
     {
         audioSource.PlayOneShot(hitSound, 1);
-        lastPos = currentPlayerGo.gameObject.transform.position;
+        lastPos = currentPlayerGo.transform.position;
         isTimeSet = false;
         currentPlayerGo.GetComponent<Rigidbody>().freezeRotation = false;
         currentPlayerGo.GetComponent<Rigidbody>().drag = 0.05f;
@@ -507,8 +507,8 @@ public class TwoPlayer : MonoBehaviour
 
         for (int i = 0; i < scoretexts1.Length; i++)
         {
-            scoretexts1[i].gameObject.GetComponent<Text>().text = string.Empty;
-            scoretexts2[i].gameObject.GetComponent<Text>().text = string.Empty;
+            scoretexts1[i].GetComponent<Text>().text = string.Empty;
+            scoretexts2[i].GetComponent<Text>().text = string.Empty;
         }
 
         playAgainPanel.SetActive(false);

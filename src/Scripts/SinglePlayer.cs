@@ -248,7 +248,7 @@ public class SinglePlayer : MonoBehaviour {
 
             if (currentHole <= holeStarts.Length - 1)
             {
-                scoreTexts[currentHole].gameObject.GetComponent<Text>().text = holeScore.ToString();
+                scoreTexts[currentHole].text = holeScore.ToString();
             }
 
             StartCoroutine(MaxStrokes(2f));
